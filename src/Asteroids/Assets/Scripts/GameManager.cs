@@ -96,8 +96,8 @@ public class GameManager : MonoBehaviour
 			for (int i = 0 ; i < Random.Range(0,3) ; i++)
 			{
 				// Direction and position of asteroid spawn
-				float randomPosition = Random.Range(0f, 360f);
-				Vector3 direction = Quaternion.Euler(0, 0, randomPosition) * Vector3.up;
+				float randomAngle = Random.Range(0f, 360f);
+				Vector3 direction = Quaternion.Euler(0, 0, randomAngle) * Vector3.up;
 				spawnPosition = direction * spawnDistance;
 
 				// Spawn the asteroid
