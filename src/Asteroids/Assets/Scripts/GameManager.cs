@@ -36,7 +36,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	// This is called in BulletScript is the is a collision with an asteroid.
-	// Increases the score and updates the UTT
+	// Increases the score and updates the UI
 	public void ScoreUpdate()
 	{
 		AudioManager.instance.Play("Asteroid");
@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine(spawnAsteroids());
 		Instantiate(playerPrefab, Vector3.zero, Quaternion.identity);
 
-		// Changed the UTT text
+		// Changed the UI text
 		startPannel.SetActive(false);
 	}
 
@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour
 			highScoreText.text = "Highscore: " + scorePoints.ToString();
 		}
 
-		// Change the UTT
+		// Change the UI
 		endPannel.SetActive(true);
 
 		// Restart the game after 5 seconds
